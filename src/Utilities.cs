@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+
+namespace Telvora.Softphone.WinApp
+{
+    public class Utilities
+    {
+        public static Region GetRegion(Bitmap bitmap)
+        {
+            GraphicsPath gp = new GraphicsPath();
+            Color colorTransparent = bitmap.GetPixel(0, 0);
+
+            int rightX = bitmap.Width - 1;
+            int transparent = 0;
+
+            int rawCount = bitmap.Height;
+            List<Point> leftPoints = new List<Point>(rawCount);
+
+            for (int i = 0; i < bitmap.Width; ++i)
+            {
+                transparent++;
+                if(bitmap.GetPixel(rightX, i) != colorTransparent)
+                {
+                    rightX = rightX - transparent;
+                    break;
+                }
+            }
+
+            for (int y = 0; y < rawCount; ++y)
+            {
+                int x = 0;
+                for (; x < bitmap.Width; ++x)
+                {
+                    if ((colorTransparent != bitmap.GetPixel(x, y)) && (colorTransparent != bitmap.GetPixel(rightX, y)))
+                    {
+                        break;
+                    }
+                }
+
+                if (x >= bitmap.Width) continue;
+
+                leftPoints.Add(new Point(x, y));
+                leftPoints.Add(new Point(rightX + 1, y));
+
+                break;
+            }
+
+            gp.AddPolygon(leftPoints.ToArray());
+            return new Region(gp);
+        }
+    }
+}

@@ -39,7 +39,7 @@ namespace Telvora.Softphone.WinApp
             _region = Utilities.GetRegion(r);
 
 
-            Dns.GetHostEntry(Dns.GetHostName(), System.Net.Sockets.AddressFamily.InterNetwork);
+            Dns.GetHostEntry(Dns.GetHostName());
 
             var bc = IPAddress.Broadcast;
 
@@ -77,6 +77,7 @@ namespace Telvora.Softphone.WinApp
         {
             try
             {
+                if (_serverConfig == null) { new ServerConfigForm(await ServerConfig.Get()).ShowDialog(this); return; }
                 if (new ServerConfigForm(_serverConfig).ShowDialog(this) == DialogResult.Cancel) return;
 
                 await Stop();
@@ -194,7 +195,7 @@ namespace Telvora.Softphone.WinApp
                 _serverConfig = serverConfig;
                 _clientConfig = clientConfig;
                 _apiConfig = apiConfig;
-                _logger = new Logger() {Level = Enum.Parse<Level>(_clientConfig.LoggLevel) };
+                _logger = new Logger() {Level = (Level)Enum.Parse(typeof(Level), _clientConfig.LoggLevel) };
                 _logger.LogEntry += _logger_LogEntry;
 
                 if (!AssureTelvoraServer(_serverConfig)) return;

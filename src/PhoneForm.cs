@@ -43,6 +43,7 @@ namespace Telvora.Softphone.WinApp
         private void LoadSpeedDial()
         {
             _speedItems = new Dictionary<string, string>();
+            for (var n = 1; n <= 9; n++) this.Controls.Find("labelSpeedSib" + n, true)[0].Visible = false;
             this.labelSpeed.Visible = this.labelSpeedExt.Visible = this.labelSpeedNumber.Visible = false;
 
             try
@@ -81,7 +82,7 @@ namespace Telvora.Softphone.WinApp
         private async Task SaveSpeedItemsToFile()
         {
             var downloadedPath = Path.Combine(this._softphone.LiveConfig.ExtPath("speed.dial"));
-            await File.WriteAllLinesAsync(downloadedPath, speedDialForm.Items.Select(obj => $"{obj.Name}|{obj.TargetUri}"));
+            await Task.Run(() => File.WriteAllLines(downloadedPath, speedDialForm.Items.Select(obj => $"{obj.Name}|{obj.TargetUri}")));
         }
 
         private async void AddSpeedItem(object obj)
@@ -94,7 +95,7 @@ namespace Telvora.Softphone.WinApp
                 Uri uriResult;
                 if (Uri.TryCreate(url, UriKind.Absolute, out uriResult))
                 {
-                    name = HttpUtility.UrlDecode(uriResult.Segments.First());
+                    name = HttpUtility.UrlDecode(uriResult.Segments.Last());
                     this.speedDialForm.LabelUrl = name;
                 }
             }
@@ -107,7 +108,8 @@ namespace Telvora.Softphone.WinApp
                 await this._softphone.HttpClientHelper.DownloadFile(targetUrl, this._softphone.LiveConfig.ExtFile("speed.dial." + name));
             }
 
-            if (!uniquSpeedItems.TryAdd(targetUrl, name)) return;
+            if (uniquSpeedItems.ContainsKey(targetUrl)) return;
+            uniquSpeedItems.Add(targetUrl, name);
 
             speedDialForm.Items = uniquSpeedItems.Select(item => new SpeedDialForm.SpeedDialFormItem() { Name = item.Value, TargetUri = item.Key }).ToArray();
             speedDialForm.ShowDataGrid(true);
@@ -126,7 +128,7 @@ namespace Telvora.Softphone.WinApp
                     {
                         Uri uriResult;
                         Uri.TryCreate(targetUrl, UriKind.Absolute, out uriResult);
-                        var name = HttpUtility.UrlDecode(uriResult.Segments.First());
+                        var name = HttpUtility.UrlDecode(uriResult.Segments.Last());
                         File.Delete(this._softphone.LiveConfig.ExtFile("speed.dial." + name));
                     }
 

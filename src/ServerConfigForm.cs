@@ -6,9 +6,13 @@ namespace Telvora.Softphone.WinApp
 {
     public partial class ServerConfigForm : Form
     {
+        private readonly ServerConfig _serverConfig;
+
         public ServerConfigForm(ServerConfig serverConfig)
         {
             InitializeComponent();
+
+            this._serverConfig = serverConfig;
 
             this.DoubleBuffered = true;
 
@@ -35,17 +39,15 @@ namespace Telvora.Softphone.WinApp
         {
             this.btnOk.Enabled = false;
 
-            var serverConfig = new ServerConfig()
-            {
-                TelvoraServer = this.txtServer.Text,
-                DefaultSipPort  = byte.Parse(this.txtSipPort.Text),
-                SnifferAddr = this.txtSnifferAddr.Text,
-                ChannelType = this.cmbChannelProtocol.SelectedItem.ToString(),
-                ServerProtocol = this.cmbServerPotocol.SelectedItem.ToString(),
-                RegisterationExpiry = this.txtExpires.Text,
-                StunServer = this.txtStunServer.Text,
-                StunFlag = (byte)(this.chkUseStun.Checked ? 1 : 0)
-            };
+            var serverConfig = this._serverConfig;
+            serverConfig.TelvoraServer = this.txtServer.Text;
+            serverConfig.DefaultSipPort  = int.Parse(this.txtSipPort.Text);
+            serverConfig.SnifferAddr = this.txtSnifferAddr.Text;
+            serverConfig.ChannelType = this.cmbChannelProtocol.SelectedItem.ToString();
+            serverConfig.ServerProtocol = this.cmbServerPotocol.SelectedItem.ToString();
+            serverConfig.RegisterationExpiry = this.txtExpires.Text;
+            serverConfig.StunServer = this.txtStunServer.Text;
+            serverConfig.StunFlag = (byte)(this.chkUseStun.Checked ? 1 : 0);
 
             try
             {

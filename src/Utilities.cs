@@ -18,6 +18,7 @@ namespace Telvora.Softphone.WinApp
 
             int rawCount = bitmap.Height;
             List<Point> leftPoints = new List<Point>(rawCount);
+            List<Point> rightPoints = new List<Point>(rawCount);
 
             for (int i = 0; i < bitmap.Width; ++i)
             {
@@ -43,10 +44,11 @@ namespace Telvora.Softphone.WinApp
                 if (x >= bitmap.Width) continue;
 
                 leftPoints.Add(new Point(x, y));
-                leftPoints.Add(new Point(rightX + 1, y));
-
-                break;
+                rightPoints.Add(new Point(rightX + 1, y));
             }
+
+            rightPoints.Reverse();
+            leftPoints.AddRange(rightPoints);
 
             gp.AddPolygon(leftPoints.ToArray());
             return new Region(gp);

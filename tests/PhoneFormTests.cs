@@ -1,0 +1,92 @@
+using Telvora.Softphone.LOGGING;
+using Telvora.Softphone.SIP;
+using Telvora.Softphone.WinApp;
+using Telvora.Softphone.WinApp.CONTROLS;
+using Telvora.Softphone.WinApp.FORMS;
+
+namespace Telvora.Softphone.Tests
+{
+    public class PhoneFormTests
+    {
+        private static (PhoneForm, TelvoraSoftphone) Open(string ext, string file, string lines)
+        {
+            Helpers.UseFreshSettings();
+            var softphone = Helpers.Softphone(ext);
+            File.WriteAllText(softphone.LiveConfig.ExtPath(file), lines);
+            return (Helpers.Show(new PhoneForm(new MainForm(), softphone)), softphone);
+        }
+
+        private static string Sib(Form form, int n)
+        {
+            var label = form.Controls.Find("labelSpeedSib" + n, true)[0];
+            return label.Visible ? label.Text : null;
+        }
+
+        [Fact]
+        public void SpeedDialLoadsAndDigitFillsTarget()
+        {
+            var (form, _) = Open("100", "speed.dial", "Alice|100\nBob|101\nbroken line\nCarol|102\n");
+            Assert.Equal("1 - Alice", Sib(form, 1));
+            Assert.Equal("3 - Carol", Sib(form, 3));
+            Assert.Null(Sib(form, 4));
+            Assert.False(Helpers.Get<Label>(form, "labelSpeed").Visible);
+
+            Helpers.Call(form, "btnSpeedDial_Click", form.Controls.Find("labelSpeedDigit2", true)[0], EventArgs.Empty);
+            Assert.True(Helpers.Get<CheckBox>(form, "btnDialPad").Checked);
+            Assert.Equal("101", Helpers.Get<CallAdvancedViewer>(form, "callAdvancedViewer1").TargetUri);
+        }
+
+        [Fact]
+        public void PendingUpdateReplacesSpeedDial()
+        {
+            var (form, softphone) = Open("101", "speed.dial.upd", "Dave|103\n");
+            Assert.Equal("1 - Dave", Sib(form, 1));
+            Assert.False(File.Exists(softphone.LiveConfig.ExtPath("speed.dial.upd")));
+        }
+
+        [Fact]
+        public void EditorAddsAndRemovesEntries()
+        {
+            var (form, softphone) = Open("102", "speed.dial", "Alice|100\n");
+            var timer = new System.Windows.Forms.Timer() { Interval = 100 };
+            Exception error = null;
+            timer.Tick += (s, e) =>
+            {
+                timer.Stop();
+                var editor = Application.OpenForms.OfType<SpeedDialForm>().Single();
+                try
+                {
+                        editor.LabelUrl = "Bob";
+                    editor.TargetUrl = "101";
+                    Helpers.Call(editor, "btnAdd_Click", null, EventArgs.Empty);
+                    Helpers.PumpUntil(() => editor.SpeedDialGrid.Rows.Count == 2);
+                    editor.SpeedDialGrid.ClearSelection();
+                    editor.SpeedDialGrid.Rows[0].Selected = true;
+                    Helpers.Call(editor, "btnRemove_Click", null, EventArgs.Empty);
+                    Helpers.PumpUntil(() => File.ReadAllText(softphone.LiveConfig.ExtPath("speed.dial")) == "Bob|101" + Environment.NewLine);
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+
+                editor.Close();
+            };
+            timer.Start();
+            Helpers.Call(form, "btnSpeedDialEdit_Click", null, EventArgs.Empty);
+            Assert.Null(error);
+
+            Assert.Equal("1 - Bob", Sib(form, 1));
+            Assert.Null(Sib(form, 2));
+        }
+
+        [Fact]
+        public void DebugWindowShowsLogEntries()
+        {
+            var logger = new Logger() { Level = Level.Error };
+            var form = Helpers.Show(new DebugForm(logger));
+            logger.Log("sip", Level.Debug, "REGISTER sent");
+            Assert.Contains("Debug-- sip", Helpers.Get<RichTextBox>(form, "txtResult").Text);
+        }
+    }
+}

@@ -115,6 +115,7 @@ namespace Telvora.Softphone.WinApp
             this.notifyIcon1.Text = "Telvora Softphone";
             this.notifyIcon1.Visible = true;
             this.notifyIcon1.Click += new System.EventHandler(this.notifyIcon1_Click);
+            this.notifyIcon1.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.notifyIcon1_MouseDoubleClick);
             // 
             // cmsMain
             // 

@@ -87,7 +87,7 @@ namespace Telvora.Softphone.WinApp
 
         private void btnDebug_Click(object sender, EventArgs e)
         {
-            new DebugForm(this._softphone.Logger).Show(this);
+            new DebugForm(this._softphone.Logger).Show();
         }
 
         private void btnServerSettings_Click(object sender, EventArgs e)

@@ -49,8 +49,7 @@ namespace Telvora.Softphone.WinApp
             try
             {
                 var downloadedKeyPdf = _softphone.LiveConfig.ExtPath("speed.dial");
-                if (!File.Exists(downloadedKeyPdf)) return;
-
+                if (File.Exists(downloadedKeyPdf))
                 using (StreamReader sr = new StreamReader(downloadedKeyPdf))
                 {
                     int i = Convert.ToInt32('0');

@@ -8,7 +8,6 @@ namespace Telvora.Softphone.WinApp
         [STAThread]
         static void Main()
         {
-            Application.EnableVisualStyles();
             Application.Run(new MainForm());
         }
     }

@@ -37,6 +37,14 @@ namespace Telvora.Softphone.Tests
         }
 
         [Fact]
+        public void NoEntriesShowHints()
+        {
+            var (form, _) = Open("103", "other", "");
+            Assert.True(Helpers.Get<Label>(form, "labelSpeed").Visible);
+            Assert.Null(Sib(form, 1));
+        }
+
+        [Fact]
         public void PendingUpdateReplacesSpeedDial()
         {
             var (form, softphone) = Open("101", "speed.dial.upd", "Dave|103\n");

@@ -20,7 +20,7 @@ namespace Telvora.Softphone.WinApp.CONTROLS {
         }
 
         private void key_Click(object sender, EventArgs e) {
-            _txtTarget.SelectedText = ((Control)sender).Text;
+            _txtTarget.AppendText(((Control)sender).Text);
         }
     }
 }

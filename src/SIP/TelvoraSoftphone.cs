@@ -77,12 +77,12 @@ namespace Telvora.Softphone.SIP
         /// <summary>
         /// Sends the un-REGISTER without waiting for its answer and closes the transport.
         /// </summary>
-        public async Task Stop(bool waitForAnswer)
+        public Task Stop(bool waitForAnswer)
         {
             this._refresh?.Cancel();
             try
             {
-                if (this._udp != null || this._tcp != null) await this.Send(this.Request(0));
+                if (this._udp != null || this._tcp != null) this.Send(this.Request(0));
             }
             catch (Exception ex)
             {
@@ -94,6 +94,7 @@ namespace Telvora.Softphone.SIP
             this._udp = null;
             this._tcp = null;
             this.Logger.Log(this, Level.Info, "Unregistered " + this.LiveConfig.ExtId);
+            return Task.CompletedTask;
         }
 
         private async Task KeepRegistered(int expires, CancellationToken token)
@@ -114,12 +115,12 @@ namespace Telvora.Softphone.SIP
 
         private async Task<bool> Register(int expires)
         {
-            await this.Send(this.Request(expires));
+            this.Send(this.Request(expires));
             var answer = await this.Receive();
             if (Regex.IsMatch(answer, "^SIP/2.0 40[17]"))
             {
                 this._authorization = this.Authorize(answer);
-                await this.Send(this.Request(expires));
+                this.Send(this.Request(expires));
                 answer = await this.Receive();
             }
 
@@ -165,12 +166,12 @@ namespace Telvora.Softphone.SIP
             return $"{header}: Digest username=\"{ext}\", realm=\"{Param("realm")}\", nonce=\"{Param("nonce")}\", uri=\"{uri}\", response=\"{response}\", algorithm=MD5\r\n";
         }
 
-        private async Task Send(string message)
+        private void Send(string message)
         {
             this.Logger.Log(this, Level.Debug, message);
             var bytes = Encoding.UTF8.GetBytes(message);
-            if (this._tcp != null) await this._tcp.GetStream().WriteAsync(bytes, 0, bytes.Length);
-            else await this._udp.SendAsync(bytes, bytes.Length);
+            if (this._tcp != null) this._tcp.GetStream().Write(bytes, 0, bytes.Length);
+            else this._udp.Send(bytes, bytes.Length);
         }
 
         private async Task<string> Receive()

@@ -61,7 +61,8 @@ namespace Telvora.Softphone.Tests
 
         public static TelvoraSoftphone Softphone(string ext, string password = null, string channel = "UDP", int sipPort = 5060)
         {
-            var serverConfig = new ServerConfig() { TelvoraServer = "127.0.0.1", DefaultSipPort = sipPort, ChannelType = channel };
+            // Expiry 1 s, so that a test sees the refresh.
+            var serverConfig = new ServerConfig() { TelvoraServer = "127.0.0.1", DefaultSipPort = sipPort, ChannelType = channel, RegisterationExpiry = "1" };
             return new TelvoraSoftphone(new LiveConfig() { ExtId = ext, ExtPassword = password }, serverConfig, new ClientConfig(), Http(), new Logger() { Level = Level.Debug });
         }
     }

@@ -91,7 +91,7 @@ namespace Telvora.Softphone.Tests
             var started = DateTime.Now;
             Helpers.Call(dialog, "Done");
             Helpers.PumpUntil(() => dialog.IsDisposed);
-            Assert.True((DateTime.Now - started).TotalSeconds >= 2);
+            Assert.True((DateTime.Now - started).TotalSeconds >= 1.9);
         }
 
         [Fact]

@@ -37,6 +37,60 @@ namespace Telvora.Softphone.Tests
         }
 
         [Fact]
+        public void LoginWithProvisionedSettingsOpensPhoneWindowAndExitStops()
+        {
+            Helpers.UseFreshSettings();
+            var form = Helpers.Show(new MainForm());
+            Helpers.PumpUntil(() => Helpers.Get<object>(form, "_provParameters") != null);
+            Helpers.Get<TextBox>(form, "txtExt").Text = "100";
+            Helpers.Get<TextBox>(form, "txtPassword").Text = "1001";
+            Helpers.Get<Button>(form, "btnOk").PerformClick();
+            Helpers.PumpUntil(() => Helpers.Get<PhoneForm>(form, "_phoneForm")?.Visible == true);
+            Assert.Equal(5060, Helpers.Get<CONFIGS.ServerConfig>(form, "_serverConfig").DefaultSipPort);
+            var softphone = Helpers.Get<TelvoraSoftphone>(form, "_softphone");
+            Helpers.PumpUntil(() => Helpers.Get<CancellationTokenSource>(softphone, "_refresh") != null);
+
+            form.exitToolStripMenuItem_Click(null, EventArgs.Empty);
+            Helpers.PumpUntil(() => form.IsDisposed && Helpers.Get<PhoneForm>(form, "_phoneForm").IsDisposed);
+            Assert.True(Helpers.Get<CancellationTokenSource>(softphone, "_refresh").IsCancellationRequested);
+        }
+
+        [Fact]
+        public void ClosingHidesUntilFlagExistAndDialPadSwitches()
+        {
+            var (form, _) = Open("101", "other", "");
+            Helpers.Get<CheckBox>(form, "btnDialPad").Checked = true;
+            Assert.True(Helpers.Get<CallAdvancedViewer>(form, "callAdvancedViewer1").Visible);
+            form.Close();
+            Assert.False(form.Visible);
+            Assert.False(form.IsDisposed);
+            form.FlagExist = true;
+            form.Close();
+            Assert.True(form.IsDisposed);
+        }
+
+        [Fact]
+        public void ZeroOpensDirectorySearchThatFillsTarget()
+        {
+            var (form, _) = Open("100", "other", "");
+            var timer = new System.Windows.Forms.Timer() { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var dialog = Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.Text == "Directory");
+                if (dialog == null) return;
+
+                timer.Stop();
+                dialog.Controls.OfType<TextBox>().Single().Text = "car";
+                var list = dialog.Controls.OfType<ListBox>().Single();
+                list.SelectedIndex = list.Items.Count - 1;
+                dialog.DialogResult = list.Items.Count == 1 ? DialogResult.OK : DialogResult.Cancel;
+            };
+            timer.Start();
+            Helpers.Call(form, "btnSpeedDial_Click", form.Controls.Find("labelSpeedDigit0", true)[0], EventArgs.Empty);
+            Helpers.PumpUntil(() => Helpers.Get<CallAdvancedViewer>(form, "callAdvancedViewer1").TargetUri == "102");
+        }
+
+        [Fact]
         public void NoEntriesShowHints()
         {
             var (form, _) = Open("103", "other", "");

@@ -51,13 +51,15 @@ namespace Telvora.Softphone.Tests
         [Theory]
         [InlineData("UDP")]
         [InlineData("TCP")]
-        public async Task RegistersAndUnregisters(string channel)
+        public async Task RegistersRefreshesAndUnregisters(string channel)
         {
             var softphone = Helpers.Softphone("101", "1011", channel);
             var log = new List<string>();
             softphone.Logger.LogEntry += (sender, e) => log.Add(e.Message);
             Assert.True(await softphone.Start());
+            await Task.Delay(1500);
             await softphone.Stop(false);
+            Assert.Equal(2, log.Count(entry => entry == "REGISTER 101: SIP/2.0 200 OK"));
             Assert.Contains(log, entry => entry.StartsWith("SIP/2.0 401"));
             Assert.Contains(log, entry => entry.Contains("Authorization: Digest username=\"101\""));
             Assert.Contains(log, entry => entry.Contains("Expires: 0"));

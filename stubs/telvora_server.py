@@ -26,8 +26,7 @@ def provisioning_answer():
               "RegistrtionExpir": str(C["expiry"]), "STUNServer": C["stun_server"],
               "ApiKey": C["api_key"], "ApiKeyName": C["api_key_name"],
               "CheckConnectivityUrl": base + "connectivity", "CheckExtUrl": base + "ext/check",
-              "GetNumberingPlanUrl": base + "ext/directory", "CheckExtStateUrl": base + "ext/state",
-              "GetFreeEpUrl": base + "ep/free"})
+              "GetNumberingPlanUrl": base + "ext/directory"})
 
 
 class Api(BaseHTTPRequestHandler):

@@ -55,9 +55,9 @@ namespace Telvora.Softphone.CONFIGS
         public string ApiKey { get; set; }
         public string ApiKeyName { get; set; } = "X-Api-Key";
         public string CheckConnectivityUrl { get; set; } = "api/connectivity";
-        public string CheckExtStateUrl { get; set; } = "api/ext/state";
+        public string CheckExtStateUrl { get; set; }
         public string CheckExtUrl { get; set; } = "api/ext/check";
-        public string GetFreeEpUrl { get; set; } = "api/ep/free";
+        public string GetFreeEpUrl { get; set; }
         public string GetNumberingPlanUrl { get; set; } = "api/ext/directory";
     }
 

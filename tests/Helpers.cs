@@ -32,12 +32,26 @@ namespace Telvora.Softphone.Tests
         }
 
         /// <summary>
-        /// Shows the form with the WinForms context on this thread, so that its async handlers go on
-        /// here while PumpUntil pumps.
+        /// Holds what async handlers post, for PumpUntil to run on the test's own thread: Mono's
+        /// WinForms context posts to the thread that first made one, which a later test may not be,
+        /// so new controls must not install it either.
         /// </summary>
+        private class PumpContext : SynchronizationContext
+        {
+            public readonly System.Collections.Concurrent.ConcurrentQueue<Action> Posted = new System.Collections.Concurrent.ConcurrentQueue<Action>();
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                this.Posted.Enqueue(() => d(state));
+            }
+        }
+
+        private static readonly PumpContext Context = new PumpContext();
+
         public static T Show<T>(T form) where T : Form
         {
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            SynchronizationContext.SetSynchronizationContext(Context);
             form.Show();
             return form;
         }
@@ -47,11 +61,23 @@ namespace Telvora.Softphone.Tests
             var end = DateTime.Now.AddSeconds(10);
             while (!done() && DateTime.Now < end)
             {
+                while (Context.Posted.TryDequeue(out var posted)) posted();
                 Application.DoEvents();
                 Thread.Sleep(20);
             }
 
             Assert.True(done());
+        }
+
+        /// <summary>
+        /// Reads a file that the program may be writing, without getting in its way.
+        /// </summary>
+        public static string ReadShared(string path)
+        {
+            using (var reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+            {
+                return reader.ReadToEnd();
+            }
         }
 
         public static HttpClientHelper Http(string server = Server)

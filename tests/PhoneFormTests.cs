@@ -121,11 +121,11 @@ namespace Telvora.Softphone.Tests
                         editor.LabelUrl = "Bob";
                     editor.TargetUrl = "101";
                     Helpers.Call(editor, "btnAdd_Click", null, EventArgs.Empty);
-                    Helpers.PumpUntil(() => editor.SpeedDialGrid.Rows.Count == 2);
+                    Helpers.PumpUntil(() => Helpers.ReadShared(softphone.LiveConfig.ExtPath("speed.dial")).Contains("Bob|101"));
                     editor.SpeedDialGrid.ClearSelection();
                     editor.SpeedDialGrid.Rows[0].Selected = true;
                     Helpers.Call(editor, "btnRemove_Click", null, EventArgs.Empty);
-                    Helpers.PumpUntil(() => File.ReadAllText(softphone.LiveConfig.ExtPath("speed.dial")) == "Bob|101" + Environment.NewLine);
+                    Helpers.PumpUntil(() => Helpers.ReadShared(softphone.LiveConfig.ExtPath("speed.dial")) == "Bob|101" + Environment.NewLine);
                 }
                 catch (Exception ex)
                 {

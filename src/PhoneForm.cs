@@ -94,7 +94,7 @@ namespace Telvora.Softphone.WinApp
                 Uri uriResult;
                 if (Uri.TryCreate(url, UriKind.Absolute, out uriResult))
                 {
-                    name = HttpUtility.UrlDecode(uriResult.Segments.Last());
+                    name = HttpUtility.UrlDecode(uriResult.Segments.First());
                     this.speedDialForm.LabelUrl = name;
                 }
             }
@@ -127,7 +127,7 @@ namespace Telvora.Softphone.WinApp
                     {
                         Uri uriResult;
                         Uri.TryCreate(targetUrl, UriKind.Absolute, out uriResult);
-                        var name = HttpUtility.UrlDecode(uriResult.Segments.Last());
+                        var name = HttpUtility.UrlDecode(uriResult.Segments.First());
                         File.Delete(this._softphone.LiveConfig.ExtFile("speed.dial." + name));
                     }
 

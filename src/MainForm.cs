@@ -295,6 +295,8 @@ namespace Telvora.Softphone.WinApp
 
         private void MainForm_FormClosed(object sender, FormClosedEventArgs e)
         {
+            // Hidden while the message loop runs: Mono's finalizer can't take the icon off the tray.
+            this.notifyIcon1.Visible = false;
             if(_mutex != null)
             {
                 _mutex.Dispose();
@@ -316,6 +318,9 @@ namespace Telvora.Softphone.WinApp
 
         private async void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // Application.Exit below raises FormClosing again under Mono.
+            if (e.CloseReason == CloseReason.ApplicationExitCall) return;
+
             try
             {
                 await Stop();

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Telvora.Softphone.SIP;
@@ -50,13 +49,6 @@ namespace Telvora.Softphone.WinApp
 
         private void btnSpeedDialEdit_Click(object sender, EventArgs e)
         {
-            var spdFile = this._softphone.LiveConfig.ExtPath("speed.dial");
-            uniquSpeedItems = new Dictionary<string, string>();
-            foreach (var parts in (File.Exists(spdFile) ? File.ReadAllLines(spdFile) : new string[0]).Select(line => line.Split('|')).Where(parts => parts.Length == 2))
-            {
-                uniquSpeedItems[parts[1].Trim()] = parts[0].Trim();
-            }
-
             speedDialForm = new SpeedDialForm(this.AddSpeedItem, this.RemoveSpeedItems) { Items = uniquSpeedItems.Select(item => new SpeedDialForm.SpeedDialFormItem() { Name = item.Value, TargetUri = item.Key }).ToArray() };
             speedDialForm.ShowDataGrid(true);
             speedDialForm.ShowDialog(this);
@@ -70,14 +62,15 @@ namespace Telvora.Softphone.WinApp
             var lstDirectory = new ListBox() { Dock = DockStyle.Fill };
             var dialog = new Form() { Text = "Directory", ClientSize = new System.Drawing.Size(240, 280), StartPosition = FormStartPosition.CenterParent };
             dialog.Controls.AddRange(new Control[] { lstDirectory, txtSearch });
-            txtSearch.TextChanged += (s, ev) =>
+            void txtSearch_TextChanged(object s, EventArgs ev)
             {
                 lstDirectory.Items.Clear();
                 lstDirectory.Items.AddRange(directory.Select(item => item.Key + " - " + item.Value).Where(item => item.IndexOf(txtSearch.Text, StringComparison.OrdinalIgnoreCase) >= 0).ToArray());
-            };
+            }
+
+            txtSearch.TextChanged += txtSearch_TextChanged;
+            txtSearch_TextChanged(txtSearch, EventArgs.Empty);
             lstDirectory.DoubleClick += (s, ev) => dialog.DialogResult = lstDirectory.SelectedItem == null ? DialogResult.None : DialogResult.OK;
-            txtSearch.Text = " ";
-            txtSearch.Text = "";
 
             if (dialog.ShowDialog(this) != DialogResult.OK) return;
 

@@ -43,6 +43,7 @@ namespace Telvora.Softphone.WinApp
         private void LoadSpeedDial()
         {
             _speedItems = new Dictionary<string, string>();
+            uniquSpeedItems = new Dictionary<string, string>();
             for (var n = 1; n <= 9; n++) this.Controls.Find("labelSpeedSib" + n, true)[0].Visible = false;
             this.labelSpeed.Visible = this.labelSpeedExt.Visible = this.labelSpeedNumber.Visible = false;
 
@@ -68,6 +69,7 @@ namespace Telvora.Softphone.WinApp
                         var spd = (Label)this.Controls.Find("labelSpeedSib" + key, true)[0];
                         spd.Text = key + " - " + parts[0];
                         spd.Visible = true;
+                        uniquSpeedItems[parts[1]] = parts[0];
                     }
                 }
             }

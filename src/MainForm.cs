@@ -77,7 +77,7 @@ namespace Telvora.Softphone.WinApp
         {
             try
             {
-                if (_serverConfig == null) { new ServerConfigForm(await ServerConfig.Get()).ShowDialog(this); return; }
+                if (_liveConfig == null) { new ServerConfigForm(await ServerConfig.Get()).ShowDialog(this); return; }
                 if (new ServerConfigForm(_serverConfig).ShowDialog(this) == DialogResult.Cancel) return;
 
                 await Stop();
@@ -188,6 +188,7 @@ namespace Telvora.Softphone.WinApp
         private async void btnOk_Click(object sender, EventArgs e)
         {
             if (_flagStarting) return;
+            _flagStarting = true;
 
             try
             {
@@ -211,9 +212,11 @@ namespace Telvora.Softphone.WinApp
             {
                 MessageBox.Show(this, ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-
-            this.btnOk.Enabled = true;
-            _flagStarting = false;
+            finally
+            {
+                this.btnOk.Enabled = true;
+                _flagStarting = false;
+            }
         }
 
         private void _logger_LogEntry(object sender, LogEntryEventArgs e)

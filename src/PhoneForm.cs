@@ -36,6 +36,8 @@ namespace Telvora.Softphone.WinApp
                 return;
             }
 
+            if (!_speedItems.ContainsKey(label.Text.Trim())) return;
+
             this.btnDialPad.Checked = true;
             this.callAdvancedViewer1.TargetUri = _speedItems[label.Text.Trim()];
         }
@@ -96,7 +98,7 @@ namespace Telvora.Softphone.WinApp
                 Uri uriResult;
                 if (Uri.TryCreate(url, UriKind.Absolute, out uriResult))
                 {
-                    name = HttpUtility.UrlDecode(uriResult.Segments.First());
+                    name = HttpUtility.UrlDecode(uriResult.Segments.Last());
                     this.speedDialForm.LabelUrl = name;
                 }
             }
@@ -129,7 +131,7 @@ namespace Telvora.Softphone.WinApp
                     {
                         Uri uriResult;
                         Uri.TryCreate(targetUrl, UriKind.Absolute, out uriResult);
-                        var name = HttpUtility.UrlDecode(uriResult.Segments.First());
+                        var name = HttpUtility.UrlDecode(uriResult.Segments.Last());
                         File.Delete(this._softphone.LiveConfig.ExtFile("speed.dial." + name));
                     }
 

@@ -10,7 +10,7 @@ namespace Telvora.Softphone.WinApp
     {
         public static Region GetRegion(Bitmap bitmap)
         {
-            GraphicsPath gp = new GraphicsPath();
+            using GraphicsPath gp = new GraphicsPath();
             Color colorTransparent = bitmap.GetPixel(0, 0);
 
             int rightX = bitmap.Width - 1;
@@ -20,7 +20,7 @@ namespace Telvora.Softphone.WinApp
             List<Point> leftPoints = new List<Point>(rawCount);
             List<Point> rightPoints = new List<Point>(rawCount);
 
-            for (int i = 0; i < bitmap.Width; ++i)
+            for (int i = 0; i < bitmap.Height; ++i)
             {
                 transparent++;
                 if(bitmap.GetPixel(rightX, i) != colorTransparent)
@@ -50,7 +50,7 @@ namespace Telvora.Softphone.WinApp
             rightPoints.Reverse();
             leftPoints.AddRange(rightPoints);
 
-            gp.AddPolygon(leftPoints.ToArray());
+            if (leftPoints.Count > 2) gp.AddPolygon(leftPoints.ToArray());
             return new Region(gp);
         }
     }

@@ -110,6 +110,9 @@ namespace Telvora.Softphone.Tests
             Assert.True(region.IsVisible(10, 10));
             Assert.True(region.IsVisible(1, 18));
             Assert.False(region.IsVisible(1, 1));
+
+            // Wider than tall and wholly transparent: only the rows are read, and no outline is found.
+            Assert.False(Utilities.GetRegion(new Bitmap(30, 20)).IsVisible(10, 10));
         }
     }
 }

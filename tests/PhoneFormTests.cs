@@ -31,6 +31,8 @@ namespace Telvora.Softphone.Tests
             Assert.Null(Sib(form, 4));
             Assert.False(Helpers.Get<Label>(form, "labelSpeed").Visible);
 
+            Helpers.Call(form, "btnSpeedDial_Click", form.Controls.Find("labelSpeedDigit5", true)[0], EventArgs.Empty);
+            Assert.False(Helpers.Get<CheckBox>(form, "btnDialPad").Checked);
             Helpers.Call(form, "btnSpeedDial_Click", form.Controls.Find("labelSpeedDigit2", true)[0], EventArgs.Empty);
             Assert.True(Helpers.Get<CheckBox>(form, "btnDialPad").Checked);
             Assert.Equal("101", Helpers.Get<CallAdvancedViewer>(form, "callAdvancedViewer1").TargetUri);
@@ -40,10 +42,50 @@ namespace Telvora.Softphone.Tests
         public void LoginWithProvisionedSettingsOpensPhoneWindowAndExitStops()
         {
             Helpers.UseFreshSettings();
+            Task.Run(new CONFIGS.ApiConfig() { ApiKey = "stub-key" }.Save).Wait();
             var form = Helpers.Show(new MainForm());
             Helpers.PumpUntil(() => Helpers.Get<object>(form, "_provParameters") != null);
             Helpers.Get<TextBox>(form, "txtExt").Text = "100";
             Helpers.Get<TextBox>(form, "txtPassword").Text = "1001";
+
+            // Until provisioning answers, Ok asks for the server: a second Ok waits for the first,
+            // and the config link edits the stored settings.
+            var provParameters = typeof(MainForm).GetField("_provParameters", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            var answered = provParameters.GetValue(form);
+            provParameters.SetValue(form, null);
+            var dialogs = new List<Form>();
+            var timer = new System.Windows.Forms.Timer() { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var dialog = Application.OpenForms.OfType<Form>().LastOrDefault(f => f.Modal);
+                if (dialog == null || dialogs.Contains(dialog)) return;
+
+                dialogs.Add(dialog);
+                if (dialogs.Count != 2)
+                {
+                    dialog.DialogResult = DialogResult.Cancel;
+                    return;
+                }
+
+                Helpers.Get<TextBox>(dialog, "txtServer").Text = Helpers.Server;
+                Helpers.Get<Button>(dialog, "btnOk").PerformClick();
+                Helpers.PumpUntil(() => dialog.DialogResult == DialogResult.OK);
+            };
+            timer.Start();
+            Helpers.Get<Button>(form, "btnOk").PerformClick();
+            Helpers.Get<Button>(form, "btnOk").PerformClick();
+            var end = DateTime.Now.AddSeconds(2);
+            Helpers.PumpUntil(() => DateTime.Now > end);
+            Assert.Single(dialogs);
+            Helpers.Call(form, "lnkConfig_LinkClicked", null, null);
+            end = DateTime.Now.AddSeconds(3);
+            Helpers.PumpUntil(() => DateTime.Now > end);
+            timer.Stop();
+            Assert.Equal(2, dialogs.Count);
+            Assert.IsType<ServerConfigForm>(dialogs[1]);
+            Assert.Equal(Helpers.Server, Task.Run(CONFIGS.ServerConfig.Get).Result.TelvoraServer);
+
+            provParameters.SetValue(form, answered);
             Helpers.Get<Button>(form, "btnOk").PerformClick();
             Helpers.PumpUntil(() => Helpers.Get<PhoneForm>(form, "_phoneForm")?.Visible == true);
             Assert.Equal(5060, Helpers.Get<CONFIGS.ServerConfig>(form, "_serverConfig").DefaultSipPort);
@@ -110,6 +152,7 @@ namespace Telvora.Softphone.Tests
         public void EditorAddsAndRemovesEntries()
         {
             var (form, softphone) = Open("102", "speed.dial", "Alice|100\n");
+            var downloaded = softphone.LiveConfig.ExtFile("speed.dial.speed.txt");
             var timer = new System.Windows.Forms.Timer() { Interval = 100 };
             Exception error = null;
             timer.Tick += (s, e) =>
@@ -122,8 +165,13 @@ namespace Telvora.Softphone.Tests
                     editor.TargetUrl = "101";
                     Helpers.Call(editor, "btnAdd_Click", null, EventArgs.Empty);
                     Helpers.PumpUntil(() => Helpers.ReadShared(softphone.LiveConfig.ExtPath("speed.dial")).Contains("Bob|101"));
+                    editor.LabelUrl = "speed.txt";
+                    editor.TargetUrl = "http://" + Helpers.Server + "/files/speed.txt";
+                    Helpers.Call(editor, "btnAdd_Click", null, EventArgs.Empty);
+                    Helpers.PumpUntil(() => File.Exists(downloaded) && Helpers.ReadShared(softphone.LiveConfig.ExtPath("speed.dial")).Contains("speed.txt|"));
                     editor.SpeedDialGrid.ClearSelection();
                     editor.SpeedDialGrid.Rows[0].Selected = true;
+                    editor.SpeedDialGrid.Rows[2].Selected = true;
                     Helpers.Call(editor, "btnRemove_Click", null, EventArgs.Empty);
                     Helpers.PumpUntil(() => Helpers.ReadShared(softphone.LiveConfig.ExtPath("speed.dial")) == "Bob|101" + Environment.NewLine);
                 }
@@ -137,6 +185,7 @@ namespace Telvora.Softphone.Tests
             timer.Start();
             Helpers.Call(form, "btnSpeedDialEdit_Click", null, EventArgs.Empty);
             Assert.Null(error);
+            Assert.False(File.Exists(downloaded));
 
             Assert.Equal("1 - Bob", Sib(form, 1));
             Assert.Null(Sib(form, 2));

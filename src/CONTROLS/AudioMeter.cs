@@ -104,12 +104,12 @@ namespace Telvora.Softphone.WinApp.CONTROLS {
 
         private void DrawBorder(PaintEventArgs e) {
             var borderRect = new Rectangle(this.ClientRectangle.Location, new Size(ClientRectangle.Width - 1, ClientRectangle.Height - 1));
-            e.Graphics.DrawRectangle(new Pen(SystemColors.ControlDark), borderRect);
+            e.Graphics.DrawRectangle(SystemPens.ControlDark, borderRect);
         }
 
         private void DrawValue(PaintEventArgs e, float scale) {
             var rect = ClientRectangle;
-            var valueBrush = new SolidBrush(ValueColor);
+            using var valueBrush = new SolidBrush(ValueColor);
             var valueRect = new Rectangle(rect.Location, new Size((int)(Value * scale), rect.Height));
             e.Graphics.FillRectangle(valueBrush, valueRect);
         }
@@ -127,7 +127,7 @@ namespace Telvora.Softphone.WinApp.CONTROLS {
             var newLocation = new Point(newWidth, newHeight);
             // Stored for the hit test in OnMouseDown, so it reflects the last paint.
             _thumpRect = new Rectangle(newLocation, new Size(ThumpWidth, newSize));
-            var thumpBrush = new System.Drawing.Drawing2D.LinearGradientBrush(_thumpRect, ThumpColor, ControlPaint.Light(ThumpColor), 20.0f);
+            using var thumpBrush = new System.Drawing.Drawing2D.LinearGradientBrush(_thumpRect, ThumpColor, ControlPaint.Light(ThumpColor), 20.0f);
             e.Graphics.FillRectangle(thumpBrush, _thumpRect);
         }
     }

@@ -34,6 +34,11 @@ namespace Telvora.Softphone.WinApp.CONTROLS {
         /// </summary>
         private IconState _state;
 
+        /// <summary>
+        /// The back color that the hover color stands in for until the mouse leaves.
+        /// </summary>
+        private Color? _backColor;
+
         public PictureIcon() {
             SizeMode = PictureBoxSizeMode.CenterImage;
 
@@ -42,11 +47,14 @@ namespace Telvora.Softphone.WinApp.CONTROLS {
 
         protected override void OnMouseHover(EventArgs e) {
             base.OnMouseHover(e);
+            _backColor ??= BackColor;
             BackColor = HoverColor;
         }
 
         protected override void OnMouseLeave(EventArgs e) {
             base.OnMouseLeave(e);
+            BackColor = _backColor ?? BackColor;
+            _backColor = null;
         }
 
         protected override void OnMouseDown(MouseEventArgs e) {

@@ -55,7 +55,7 @@ namespace Telvora.Softphone.WinApp
             this.txtExt.Name = "txtExt";
             this.txtExt.Size = new System.Drawing.Size(159, 25);
             this.txtExt.TabIndex = 1;
-            this.txtExt.TextChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.txtExt.TextChanged += new System.EventHandler(this.txtExt_TextChanged);
             // 
             // txtPassword
             // 

@@ -33,22 +33,19 @@ namespace Telvora.Softphone.WinApp
         {
             InitializeComponent();
 
-            textBox1_TextChanged(txtExt, EventArgs.Empty);
+            txtExt_TextChanged(txtExt, EventArgs.Empty);
 
-            var r = Resources.phone_back_frame;
-            _region = Utilities.GetRegion(r);
+            _region = Utilities.GetRegion(Resources.phone_back_frame);
 
 
             Dns.GetHostEntry(Dns.GetHostName());
-
-            var bc = IPAddress.Broadcast;
 
             _ = Task.Run(StartProvisioning);
         }
 
         async Task StartProvisioning()
         {
-            var provFlog = false;
+            var provReceived = false;
             var udper = new Udper(null);
             
             udper.Received += (msg,remoteIp) =>
@@ -58,10 +55,10 @@ namespace Telvora.Softphone.WinApp
                 if (lines.Length < 2) return;
                 if (string.IsNullOrEmpty(lines[1])) return;
                 _provParameters = PhoneProvisioningParameters.FromJson(lines[1]);
-                provFlog = true;
+                provReceived = true;
             };
 
-            while (!provFlog)
+            while (!provReceived)
             {
                 udper.Send("ZC", null);
                 await Task.Delay(1000);
@@ -144,14 +141,14 @@ namespace Telvora.Softphone.WinApp
             try{ await clientConfig.Save(); }catch { }
 
             var serverConfig = await ServerConfig.Get();
-            var serverConfig1 = _provParameters != null ? new ServerConfig() { DefaultSipPort = _provParameters.Port, ChannelType = _provParameters.Transport, TelvoraServer = _provParameters.Address, RegisterationExpiry = _provParameters.RegistrtionExpir, StunServer= _provParameters.STUNServer } : serverConfig;
-            try { if (string.IsNullOrEmpty(serverConfig.TelvoraServer) || serverConfig.TelvoraServer == "127.0.0.1") await serverConfig1.Save(); } catch { }
+            var activeServerConfig = _provParameters != null ? new ServerConfig() { DefaultSipPort = _provParameters.Port, ChannelType = _provParameters.Transport, TelvoraServer = _provParameters.Address, RegisterationExpiry = _provParameters.RegistrtionExpir, StunServer= _provParameters.STUNServer } : serverConfig;
+            try { if (string.IsNullOrEmpty(serverConfig.TelvoraServer) || serverConfig.TelvoraServer == "127.0.0.1") await activeServerConfig.Save(); } catch { }
 
             var apiConfig = _provParameters == null ? await ApiConfig.Get() : new ApiConfig() { ApiKey = _provParameters.ApiKey ,ApiKeyName = _provParameters.ApiKeyName, CheckConnectivityUrl = _provParameters.CheckConnectivityUrl, CheckExtStateUrl = _provParameters.CheckExtStateUrl, CheckExtUrl = _provParameters.CheckExtUrl, GetFreeEpUrl = _provParameters.GetFreeEpUrl, GetNumberingPlanUrl = _provParameters.GetNumberingPlanUrl };
             try { await apiConfig.Save(); } catch {}
 
 
-            return (serverConfig1, clientConfig, apiConfig);
+            return (activeServerConfig, clientConfig, apiConfig);
 
         }
 
@@ -234,25 +231,24 @@ namespace Telvora.Softphone.WinApp
 
             _softphone = new TelvoraSoftphone(_liveConfig, _serverConfig, _clientConfig, httpClient, _logger);
 
-            var suc = await _softphone.HttpClientHelper.CheckExtPassword(_liveConfig.ExtId, _liveConfig.ExtPassword);
-            if (!suc) { MessageBox.Show(this, "Incorrect Ext / Password!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error); return false; }
+            if (!await _softphone.HttpClientHelper.CheckExtPassword(_liveConfig.ExtId, _liveConfig.ExtPassword)) { MessageBox.Show(this, "Incorrect Ext / Password!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error); return false; }
 
             _phoneForm = new PhoneForm(this, _softphone);
 
             _ = Task.Run(async () =>
               {
-                  bool flg = false;
-                  while (!flg)
+                  bool done = false;
+                  while (!done)
                   {
                       try
                       {
                           if (!await _softphone.Start())
                           {
-                              flg = true;
+                              done = true;
                               Application.Restart();
                           }
 
-                          flg = true;
+                          done = true;
                       }
                       catch
                       {
@@ -264,8 +260,8 @@ namespace Telvora.Softphone.WinApp
 
             try 
             {
-                var obj = await httpClient.GetExtDirectory(_liveConfig.ExtId);
-                await Console.Out.WriteLineAsync("ext-dir: " + obj?.Count());
+                var directory = await httpClient.GetExtDirectory(_liveConfig.ExtId);
+                await Console.Out.WriteLineAsync("ext-dir: " + directory?.Count());
             }
             catch { }
 
@@ -284,7 +280,7 @@ namespace Telvora.Softphone.WinApp
             if(_softphone != null)
             await _softphone.Stop(false);
         }
-        private void textBox1_TextChanged(object sender, EventArgs e)
+        private void txtExt_TextChanged(object sender, EventArgs e)
         {
             this.btnOk.Enabled = !string.IsNullOrEmpty(this.txtExt.Text);
         }
@@ -311,9 +307,9 @@ namespace Telvora.Softphone.WinApp
 
         private void CheckForAlreadyRunning()
         {
-            _mutex = new System.Threading.Mutex(true, "SelnoNix", out var runnigflag);
+            _mutex = new System.Threading.Mutex(true, "SelnoNix", out var createdNew);
 
-            if (runnigflag) return;
+            if (createdNew) return;
 
             MessageBox.Show("Telvora Softphone is already running!.", "SelnoNix", MessageBoxButtons.OK, MessageBoxIcon.Error);
             Application.Exit();

@@ -273,7 +273,7 @@ namespace Telvora.Softphone.WinApp
         {
             if (_phoneForm != null)
             {
-                this._phoneForm.FlagExist = true;
+                this._phoneForm.FlagExit = true;
                 this._phoneForm.Close();
             }
             

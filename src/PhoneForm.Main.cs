@@ -12,7 +12,7 @@ namespace Telvora.Softphone.WinApp
         private readonly MainForm _mainForm;
         private readonly TelvoraSoftphone _softphone;
         private Dictionary<string, string> _speedItems = new Dictionary<string, string>();
-        private Dictionary<string, string> uniquSpeedItems = new Dictionary<string, string>();
+        private Dictionary<string, string> uniqueSpeedItems = new Dictionary<string, string>();
 
         public PhoneForm(MainForm mainForm, TelvoraSoftphone softphone)
         {
@@ -25,7 +25,7 @@ namespace Telvora.Softphone.WinApp
         /// <summary>
         /// Set before Close to close the window; without it closing only hides it.
         /// </summary>
-        public bool FlagExist { get; set; }
+        public bool FlagExit { get; set; }
 
         private void PhoneForm_Load(object sender, EventArgs e)
         {
@@ -35,7 +35,7 @@ namespace Telvora.Softphone.WinApp
 
         private void PhoneForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (this.FlagExist) return;
+            if (this.FlagExit) return;
 
             e.Cancel = true;
             this.Hide();
@@ -49,7 +49,7 @@ namespace Telvora.Softphone.WinApp
 
         private void btnSpeedDialEdit_Click(object sender, EventArgs e)
         {
-            speedDialForm = new SpeedDialForm(this.AddSpeedItem, this.RemoveSpeedItems) { Items = uniquSpeedItems.Select(item => new SpeedDialForm.SpeedDialFormItem() { Name = item.Value, TargetUri = item.Key }).ToArray() };
+            speedDialForm = new SpeedDialForm(this.AddSpeedItem, this.RemoveSpeedItems) { Items = uniqueSpeedItems.Select(item => new SpeedDialForm.SpeedDialFormItem() { Name = item.Value, TargetUri = item.Key }).ToArray() };
             speedDialForm.ShowDataGrid(true);
             speedDialForm.ShowDialog(this);
             this.LoadSpeedDial();

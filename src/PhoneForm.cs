@@ -45,15 +45,15 @@ namespace Telvora.Softphone.WinApp
         private void LoadSpeedDial()
         {
             _speedItems = new Dictionary<string, string>();
-            uniquSpeedItems = new Dictionary<string, string>();
+            uniqueSpeedItems = new Dictionary<string, string>();
             for (var n = 1; n <= 9; n++) this.Controls.Find("labelSpeedSib" + n, true)[0].Visible = false;
             this.labelSpeed.Visible = this.labelSpeedExt.Visible = this.labelSpeedNumber.Visible = false;
 
             try
             {
-                var downloadedKeyPdf = _softphone.LiveConfig.ExtPath("speed.dial");
-                if (File.Exists(downloadedKeyPdf))
-                using (StreamReader sr = new StreamReader(downloadedKeyPdf))
+                var spdFile = _softphone.LiveConfig.ExtPath("speed.dial");
+                if (File.Exists(spdFile))
+                using (StreamReader sr = new StreamReader(spdFile))
                 {
                     int i = Convert.ToInt32('0');
 
@@ -71,7 +71,7 @@ namespace Telvora.Softphone.WinApp
                         var spd = (Label)this.Controls.Find("labelSpeedSib" + key, true)[0];
                         spd.Text = key + " - " + parts[0];
                         spd.Visible = true;
-                        uniquSpeedItems[parts[1]] = parts[0];
+                        uniqueSpeedItems[parts[1]] = parts[0];
                     }
                 }
             }
@@ -84,8 +84,8 @@ namespace Telvora.Softphone.WinApp
 
         private async Task SaveSpeedItemsToFile()
         {
-            var downloadedPath = Path.Combine(this._softphone.LiveConfig.ExtPath("speed.dial"));
-            await Task.Run(() => File.WriteAllLines(downloadedPath, speedDialForm.Items.Select(obj => $"{obj.Name}|{obj.TargetUri}")));
+            var spdFile = this._softphone.LiveConfig.ExtPath("speed.dial");
+            await Task.Run(() => File.WriteAllLines(spdFile, speedDialForm.Items.Select(obj => $"{obj.Name}|{obj.TargetUri}")));
         }
 
         private async void AddSpeedItem(object obj)
@@ -105,16 +105,16 @@ namespace Telvora.Softphone.WinApp
 
             if (speedDialForm.Items.Length == 9) return;
 
-            var targetUrl = (string)speedDialForm.TargetUrl;
+            var targetUrl = speedDialForm.TargetUrl;
             if (targetUrl.StartsWith("http"))
             {
                 await this._softphone.HttpClientHelper.DownloadFile(targetUrl, this._softphone.LiveConfig.ExtFile("speed.dial." + name));
             }
 
-            if (uniquSpeedItems.ContainsKey(targetUrl)) return;
-            uniquSpeedItems.Add(targetUrl, name);
+            if (uniqueSpeedItems.ContainsKey(targetUrl)) return;
+            uniqueSpeedItems.Add(targetUrl, name);
 
-            speedDialForm.Items = uniquSpeedItems.Select(item => new SpeedDialForm.SpeedDialFormItem() { Name = item.Value, TargetUri = item.Key }).ToArray();
+            speedDialForm.Items = uniqueSpeedItems.Select(item => new SpeedDialForm.SpeedDialFormItem() { Name = item.Value, TargetUri = item.Key }).ToArray();
             speedDialForm.ShowDataGrid(true);
 
             await SaveSpeedItemsToFile();
@@ -135,12 +135,12 @@ namespace Telvora.Softphone.WinApp
                         File.Delete(this._softphone.LiveConfig.ExtFile("speed.dial." + name));
                     }
 
-                    uniquSpeedItems.Remove(targetUrl);
+                    uniqueSpeedItems.Remove(targetUrl);
                 }
                 catch { }
             }
 
-            speedDialForm.Items = uniquSpeedItems.Select(obj => new SpeedDialForm.SpeedDialFormItem() { Name = obj.Value, TargetUri = obj.Key }).ToArray();
+            speedDialForm.Items = uniqueSpeedItems.Select(obj => new SpeedDialForm.SpeedDialFormItem() { Name = obj.Value, TargetUri = obj.Key }).ToArray();
             speedDialForm.ShowDataGrid(true);
             await SaveSpeedItemsToFile();
         }

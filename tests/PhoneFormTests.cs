@@ -98,7 +98,7 @@ namespace Telvora.Softphone.Tests
         }
 
         [Fact]
-        public void ClosingHidesUntilFlagExistAndDialPadSwitches()
+        public void ClosingHidesUntilFlagExitAndDialPadSwitches()
         {
             var (form, _) = Open("101", "other", "");
             Helpers.Get<CheckBox>(form, "btnDialPad").Checked = true;
@@ -106,7 +106,7 @@ namespace Telvora.Softphone.Tests
             form.Close();
             Assert.False(form.Visible);
             Assert.False(form.IsDisposed);
-            form.FlagExist = true;
+            form.FlagExit = true;
             form.Close();
             Assert.True(form.IsDisposed);
         }

@@ -22,7 +22,7 @@ namespace Telvora.Softphone.WinApp
             this.lblSnifferAddr = new System.Windows.Forms.Label();
             this.txtSnifferAddr = new System.Windows.Forms.TextBox();
             this.lblServerProtocol = new System.Windows.Forms.Label();
-            this.cmbServerPotocol = new System.Windows.Forms.ComboBox();
+            this.cmbServerProtocol = new System.Windows.Forms.ComboBox();
             this.lblChannelProtocol = new System.Windows.Forms.Label();
             this.cmbChannelProtocol = new System.Windows.Forms.ComboBox();
             this.lblExpires = new System.Windows.Forms.Label();
@@ -54,11 +54,11 @@ namespace Telvora.Softphone.WinApp
             this.lblServerProtocol.AutoSize = true;
             this.lblServerProtocol.Location = new System.Drawing.Point(12, 102);
             this.lblServerProtocol.Text = "Server Protocol";
-            this.cmbServerPotocol.Location = new System.Drawing.Point(120, 99);
-            this.cmbServerPotocol.Size = new System.Drawing.Size(170, 23);
-            this.cmbServerPotocol.TabIndex = 3;
-            this.cmbServerPotocol.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cmbServerPotocol.Items.AddRange(new object[] { "http", "https" });
+            this.cmbServerProtocol.Location = new System.Drawing.Point(120, 99);
+            this.cmbServerProtocol.Size = new System.Drawing.Size(170, 23);
+            this.cmbServerProtocol.TabIndex = 3;
+            this.cmbServerProtocol.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbServerProtocol.Items.AddRange(new object[] { "http", "https" });
             this.lblChannelProtocol.AutoSize = true;
             this.lblChannelProtocol.Location = new System.Drawing.Point(12, 131);
             this.lblChannelProtocol.Text = "Channel Protocol";
@@ -96,14 +96,14 @@ namespace Telvora.Softphone.WinApp
             this.AcceptButton = this.btnOk;
             this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(302, 279);
-            this.Controls.AddRange(new System.Windows.Forms.Control[] { this.lblServer, this.txtServer, this.lblSipPort, this.txtSipPort, this.lblSnifferAddr, this.txtSnifferAddr, this.lblServerProtocol, this.cmbServerPotocol, this.lblChannelProtocol, this.cmbChannelProtocol, this.lblExpires, this.txtExpires, this.lblStunServer, this.txtStunServer, this.chkUseStun, this.btnOk, this.btnCancel });
+            this.Controls.AddRange(new System.Windows.Forms.Control[] { this.lblServer, this.txtServer, this.lblSipPort, this.txtSipPort, this.lblSnifferAddr, this.txtSnifferAddr, this.lblServerProtocol, this.cmbServerProtocol, this.lblChannelProtocol, this.cmbChannelProtocol, this.lblExpires, this.txtExpires, this.lblStunServer, this.txtStunServer, this.chkUseStun, this.btnOk, this.btnCancel });
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "ServerConfigForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Server Settings";
-            this.Load += new System.EventHandler(this.ServerConfig_Load);
+            this.Load += new System.EventHandler(this.ServerConfigForm_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
@@ -115,7 +115,7 @@ namespace Telvora.Softphone.WinApp
         private System.Windows.Forms.Label lblSnifferAddr;
         private System.Windows.Forms.TextBox txtSnifferAddr;
         private System.Windows.Forms.Label lblServerProtocol;
-        private System.Windows.Forms.ComboBox cmbServerPotocol;
+        private System.Windows.Forms.ComboBox cmbServerProtocol;
         private System.Windows.Forms.Label lblChannelProtocol;
         private System.Windows.Forms.ComboBox cmbChannelProtocol;
         private System.Windows.Forms.Label lblExpires;

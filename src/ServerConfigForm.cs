@@ -19,7 +19,7 @@ namespace Telvora.Softphone.WinApp
             this.txtServer.Text = serverConfig.TelvoraServer;
             this.txtSipPort.Text = serverConfig.DefaultSipPort.ToString();
             this.txtSnifferAddr.Text = serverConfig.SnifferAddr;
-            this.cmbServerPotocol.SelectedItem = serverConfig.ServerProtocol;
+            this.cmbServerProtocol.SelectedItem = serverConfig.ServerProtocol;
 
             this.cmbChannelProtocol.SelectedItem = serverConfig.ChannelType ?? "UDP";
 
@@ -30,7 +30,7 @@ namespace Telvora.Softphone.WinApp
             this.chkUseStun.Checked = serverConfig.StunFlag == 1;
         }
 
-        private void ServerConfig_Load(object sender, EventArgs e)
+        private void ServerConfigForm_Load(object sender, EventArgs e)
         {
 
         }
@@ -44,7 +44,7 @@ namespace Telvora.Softphone.WinApp
             serverConfig.DefaultSipPort  = int.Parse(this.txtSipPort.Text);
             serverConfig.SnifferAddr = this.txtSnifferAddr.Text;
             serverConfig.ChannelType = this.cmbChannelProtocol.SelectedItem.ToString();
-            serverConfig.ServerProtocol = this.cmbServerPotocol.SelectedItem.ToString();
+            serverConfig.ServerProtocol = this.cmbServerProtocol.SelectedItem.ToString();
             serverConfig.RegisterationExpiry = this.txtExpires.Text;
             serverConfig.StunServer = this.txtStunServer.Text;
             serverConfig.StunFlag = (byte)(this.chkUseStun.Checked ? 1 : 0);

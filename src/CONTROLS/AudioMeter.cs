@@ -46,15 +46,15 @@ namespace Telvora.Softphone.WinApp.CONTROLS {
                 FactorChanged?.Invoke(_factor);
             }
         }
-        public int ThumpWidth { get; set; } = 10;
-        public Color ThumpColor { get; set; } = SystemColors.ControlDarkDark;
+        public int ThumbWidth { get; set; } = 10;
+        public Color ThumbColor { get; set; } = SystemColors.ControlDarkDark;
         public event Action<float> FactorChanged;
         private int _value = 0;
-        private Rectangle _thumpRect;
+        private Rectangle _thumbRect;
         /// <summary>
         /// Set only by a press inside the handle; release or leaving the control ends the drag.
         /// </summary>
-        private bool _flagThumpMove = false;
+        private bool _flagThumbMove = false;
 
         public AudioMeter() {
             this.BackColor = SystemColors.ControlLight;
@@ -63,23 +63,23 @@ namespace Telvora.Softphone.WinApp.CONTROLS {
         }
 
         protected override void OnMouseDown(MouseEventArgs e) {
-            if (e.Location.X >= _thumpRect.Left && e.Location.X <= _thumpRect.X + _thumpRect.Width) {
-                if (e.Location.Y >= _thumpRect.Top && e.Location.Y <= _thumpRect.Top + _thumpRect.Height) {
-                    _flagThumpMove = true;
+            if (e.Location.X >= _thumbRect.Left && e.Location.X <= _thumbRect.X + _thumbRect.Width) {
+                if (e.Location.Y >= _thumbRect.Top && e.Location.Y <= _thumbRect.Top + _thumbRect.Height) {
+                    _flagThumbMove = true;
                 }
             }
         }
 
         protected override void OnMouseUp(MouseEventArgs e) {
-            _flagThumpMove = false;
+            _flagThumbMove = false;
         }
 
         protected override void OnMouseLeave(EventArgs e) {
-            _flagThumpMove = false;
+            _flagThumbMove = false;
         }
 
         protected override void OnMouseMove(MouseEventArgs e) {
-            if (!_flagThumpMove) return;
+            if (!_flagThumbMove) return;
 
             // Maximum cancels out, so Factor is e.X / Width: X 50 on Width 200 gives 0.25.
             // Positions outside the control clamp to 0 or 1.
@@ -99,7 +99,7 @@ namespace Telvora.Softphone.WinApp.CONTROLS {
 
             DrawValue(e, scale);
 
-            DrawThump(e, scale);
+            DrawThumb(e, scale);
         }
 
         private void DrawBorder(PaintEventArgs e) {
@@ -114,21 +114,21 @@ namespace Telvora.Softphone.WinApp.CONTROLS {
             e.Graphics.FillRectangle(valueBrush, valueRect);
         }
 
-        private void DrawThump(PaintEventArgs e, float scale) {
+        private void DrawThumb(PaintEventArgs e, float scale) {
             // Factor*Maximum is cut to a whole unit first: 0.255 with Maximum 100 gives 25, then
             // 50 px on Width 200.
-            int newWidth = (int)((int)(Factor * Maximum) * scale);
-            if (newWidth < 2) newWidth = 2;
-            // Keeps the handle 2 px inside each edge: Width 200, ThumpWidth 10 caps the left at
+            int thumbLeft = (int)((int)(Factor * Maximum) * scale);
+            if (thumbLeft < 2) thumbLeft = 2;
+            // Keeps the handle 2 px inside each edge: Width 200, ThumbWidth 10 caps the left at
             // 188.
-            if (newWidth + ThumpWidth >= Width) newWidth = Width - ThumpWidth - 2;
-            int newHeight = 2;
-            int newSize = ClientRectangle.Height - 4;
-            var newLocation = new Point(newWidth, newHeight);
+            if (thumbLeft + ThumbWidth >= Width) thumbLeft = Width - ThumbWidth - 2;
+            int thumbTop = 2;
+            int thumbHeight = ClientRectangle.Height - 4;
+            var thumbLocation = new Point(thumbLeft, thumbTop);
             // Stored for the hit test in OnMouseDown, so it reflects the last paint.
-            _thumpRect = new Rectangle(newLocation, new Size(ThumpWidth, newSize));
-            using var thumpBrush = new System.Drawing.Drawing2D.LinearGradientBrush(_thumpRect, ThumpColor, ControlPaint.Light(ThumpColor), 20.0f);
-            e.Graphics.FillRectangle(thumpBrush, _thumpRect);
+            _thumbRect = new Rectangle(thumbLocation, new Size(ThumbWidth, thumbHeight));
+            using var thumbBrush = new System.Drawing.Drawing2D.LinearGradientBrush(_thumbRect, ThumbColor, ControlPaint.Light(ThumbColor), 20.0f);
+            e.Graphics.FillRectangle(thumbBrush, _thumbRect);
         }
     }
 }

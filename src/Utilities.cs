@@ -16,9 +16,9 @@ namespace Telvora.Softphone.WinApp
             int rightX = bitmap.Width - 1;
             int transparent = 0;
 
-            int rawCount = bitmap.Height;
-            List<Point> leftPoints = new List<Point>(rawCount);
-            List<Point> rightPoints = new List<Point>(rawCount);
+            int rowCount = bitmap.Height;
+            List<Point> leftPoints = new List<Point>(rowCount);
+            List<Point> rightPoints = new List<Point>(rowCount);
 
             for (int i = 0; i < bitmap.Height; ++i)
             {
@@ -30,7 +30,7 @@ namespace Telvora.Softphone.WinApp
                 }
             }
 
-            for (int y = 0; y < rawCount; ++y)
+            for (int y = 0; y < rowCount; ++y)
             {
                 int x = 0;
                 for (; x < bitmap.Width; ++x)
